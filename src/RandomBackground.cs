@@ -7,8 +7,8 @@ public class RandomBackground : MonoBehaviour {
 
 	void Awake()
 	{
-		// Int Range excludes the upper bound, so only the first three sprites are ever used.
-		CurrentBackground.sprite = Backgrounds [Random.Range (0, 3)];
+		// Int Range excludes the upper bound, so each of the sprites can come up.
+		CurrentBackground.sprite = Backgrounds [Random.Range (0, Backgrounds.Length)];
 	}
 
 }

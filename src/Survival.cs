@@ -41,9 +41,8 @@ public class Survival : MonoBehaviour {
 			X2.SetActive(true);
 		}
 
-		// Exactly three ends the run; if two strikes land in one step the count jumps past 3 and
-		// nothing ends.
-		if (Strikes == 3) 
+		// Three or more ends the run, as strikes landing in one step can jump past 3.
+		if (Strikes >= 3) 
 		{
 			X1.SetActive(true);
 			X2.SetActive(true);
