@@ -12,7 +12,7 @@ public class SetUsername : MonoBehaviour {
 		// Names shorter than two characters are ignored and the scene stays put.
 		if (UsernameText.text.Length >= 2)
 		{
-					Username = UsernameText.text.ToString();
+					Username = UsernameText.text;
 					PlayerPrefs.SetString ("Username", Username);
 					Application.LoadLevel ("Menu");
 		}
