@@ -17,7 +17,7 @@ public class Zombie : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (3);
 
-		// Strikes is never negative in the code shown, so this always adds.
+		// Strikes is never negative, so this always adds.
 		if (Survival.Strikes >= 0) 
 		{
 			AddToStrikes ();
